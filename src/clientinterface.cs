@@ -366,7 +366,8 @@ namespace Quatevia.ePOP3.Interface.Client
 					ConfigurationControl.ConfigurationFromScreen();
 
 					basket.Comments = edComment.Text;
-					ClientTransmitter.TransmitBasket(basket, ConfigurationControl.Configuration);
+					if (ClientTransmitter.TransmitBasket(basket, ConfigurationControl.Configuration))
+						basketModified = false;
 				}
 				finally
 				{
@@ -602,6 +603,8 @@ namespace Quatevia.ePOP3.Interface.Client
 
 			ConfigurationControl.ConfigurationFromScreen(true);
 
+			progressionForm = new ClientProgressionForm();
+			progressionForm.Show();
 			try
 			{
 				basket.Comments = edComment.Text;
@@ -668,6 +671,8 @@ namespace Quatevia.ePOP3.Interface.Client
 				// a failed transfer.
 				basket.Disconnect();
 				basketModified = false;
+				progressionForm.Close();
+				progressionForm = null;
 			}
 
 			if (transmissionException != null)

@@ -1,0 +1,174 @@
+/*
+ * Stand-in for the two servers that the client talks to and that can't be had here: the EPMSI
+ * site (HTTP) and the relay server (TCP, the protocol of EpopTransmitter). Both check the login,
+ * store each file they receive in the inbox and refuse, with a reason, a file that is not a PDF.
+ * The relay decrypts the files of a client that asked for encryption. Bound to 127.0.0.1.
+ * Usage: mono StandIn.exe user password httpPort relayPort inbox
+ */
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+
+namespace Quatevia.StandIn
+{
+	public static class StandIn
+	{
+		private const string LoginRefused = "Identifiant ou mot de passe incorrect.";
+
+		public static void Main(string[] args)
+		{
+			Start(args[0], args[1], int.Parse(args[2]), int.Parse(args[3]), args[4]);
+			Console.WriteLine("EPMSI site on http://127.0.0.1:{0}/, relay on 127.0.0.1:{1}, inbox {2}", args[2], args[3], args[4]);
+			Thread.Sleep(Timeout.Infinite);
+		}
+
+		public static void Start(string _user, string _password, int _httpPort, int _relayPort, string _inbox)
+		{
+			Directory.CreateDirectory(_inbox);
+			HttpListener site = new HttpListener();
+			site.Prefixes.Add("http://127.0.0.1:" + _httpPort + "/");
+			site.Start();
+			TcpListener relay = new TcpListener(IPAddress.Loopback, _relayPort);
+			relay.Start();
+			Run(delegate
+			{
+				while (true)
+				{
+					HttpListenerContext context = site.GetContext();
+					Run(delegate { ServeSite(context, _user, _password, _inbox); });
+				}
+			});
+			Run(delegate
+			{
+				while (true)
+				{
+					TcpClient client = relay.AcceptTcpClient();
+					Run(delegate { ServeRelay(client, _user, _password, _inbox); });
+				}
+			});
+		}
+
+		private static void Run(ThreadStart _work)
+		{
+			Thread thread = new Thread(_work);
+			thread.IsBackground = true;
+			thread.Start();
+		}
+
+		/// <summary>
+		/// Null when the file is stored in the inbox, else the reason of the refusal
+		/// </summary>
+		private static string Store(string _inbox, string _name, byte[] _content)
+		{
+			if (_content.Length < 4 || Encoding.ASCII.GetString(_content, 0, 4) != "%PDF")
+				return "Le fichier " + _name + " n'est pas un fichier PDF.";
+			File.WriteAllBytes(Path.Combine(_inbox, Path.GetFileName(_name)), _content);
+			Console.WriteLine("Received {0} ({1} bytes)", _name, _content.Length);
+			return null;
+		}
+
+		private static void ServeSite(HttpListenerContext _context, string _user, string _password, string _inbox)
+		{
+			HttpListenerRequest request = _context.Request;
+			byte[] content;
+			using (MemoryStream body = new MemoryStream())
+			{
+				request.InputStream.CopyTo(body);
+				content = body.ToArray();
+			}
+			string reason = null;
+			int status = 200;
+			string expected = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(_user + ":" + _password));
+			if (request.Headers["Authorization"] != expected)
+			{
+				status = 401;
+				reason = LoginRefused;
+			}
+			else if (request.QueryString["action"] == "comments")
+				Console.WriteLine("Comments: {0}", Encoding.UTF8.GetString(content));
+			else if (request.QueryString["action"] == "file")
+			{
+				reason = Store(_inbox, request.QueryString["name"], content);
+				status = reason == null ? 200 : 400;
+			}
+			else if (request.QueryString["action"] != "test")
+			{
+				status = 400;
+				reason = "Action inconnue.";
+			}
+			byte[] answer = Encoding.UTF8.GetBytes(reason ?? "OK");
+			_context.Response.StatusCode = status;
+			_context.Response.ContentType = "text/plain; charset=utf-8";
+			_context.Response.ContentLength64 = answer.Length;
+			_context.Response.OutputStream.Write(answer, 0, answer.Length);
+			_context.Response.Close();
+		}
+
+		private static void ServeRelay(TcpClient _client, string _user, string _password, string _inbox)
+		{
+			using (_client)
+			{
+				BinaryReader reader = new BinaryReader(_client.GetStream(), Encoding.UTF8);
+				BinaryWriter writer = new BinaryWriter(_client.GetStream(), Encoding.UTF8);
+				if (reader.ReadString() != "LOGIN")
+					return;
+				bool accepted = reader.ReadString() == _user & reader.ReadString() == _password;
+				bool encrypted = reader.ReadBoolean();
+				Answer(writer, accepted ? null : LoginRefused);
+				for (string command = accepted ? reader.ReadString() : "QUIT"; command != "QUIT"; command = reader.ReadString())
+				{
+					if (command == "TEST")
+						Answer(writer, null);
+					else if (command == "COMMENTS")
+					{
+						Console.WriteLine("Comments: {0}", reader.ReadString());
+						Answer(writer, null);
+					}
+					else if (command == "FILE")
+					{
+						string name = reader.ReadString();
+						byte[] content = reader.ReadBytes(reader.ReadInt32());
+						try
+						{
+							Answer(writer, Store(_inbox, name, encrypted ? Decrypt(content, _password) : content));
+						}
+						catch (CryptographicException)
+						{
+							Answer(writer, "Le fichier " + name + " n'a pas pu être déchiffré.");
+						}
+					}
+					else
+						Answer(writer, "Commande inconnue.");
+				}
+			}
+		}
+
+		private static void Answer(BinaryWriter _writer, string _reason)
+		{
+			_writer.Write(_reason == null);
+			_writer.Write(_reason ?? string.Empty);
+			_writer.Flush();
+		}
+
+		/// <summary>
+		/// A salt of 16 bytes, then AES with the key and IV derived from the password and the salt
+		/// </summary>
+		private static byte[] Decrypt(byte[] _content, string _password)
+		{
+			byte[] salt = new byte[16];
+			Array.Copy(_content, salt, salt.Length);
+			using (Rfc2898DeriveBytes key = new Rfc2898DeriveBytes(_password, salt, 10000))
+			using (Aes aes = Aes.Create())
+			using (MemoryStream output = new MemoryStream())
+			{
+				using (CryptoStream crypto = new CryptoStream(output, aes.CreateDecryptor(key.GetBytes(32), key.GetBytes(16)), CryptoStreamMode.Write))
+					crypto.Write(_content, salt.Length, _content.Length - salt.Length);
+				return output.ToArray();
+			}
+		}
+	}
+}
