@@ -2,7 +2,10 @@
  * Stand-in for the two servers that the client talks to and that can't be had here: the EPMSI
  * site (HTTP) and the relay server (TCP, the protocol of EpopTransmitter). Both check the login,
  * store each file they receive in the inbox and refuse, with a reason, a file that is not a PDF.
- * The relay decrypts the files of a client that asked for encryption. Bound to 127.0.0.1.
+ * The relay decrypts the files of a client that asked for encryption. Bound to 127.0.0.1. The site
+ * also takes requests as an upstream of a proxy gets them, with the whole URL: .NET sends nothing
+ * for a loopback address through a proxy, so the proxy route is tried with a name that only the
+ * proxy knows, handed to this site as its upstream.
  * Usage: mono StandIn.exe user password httpPort relayPort inbox
  */
 using System;
@@ -29,8 +32,7 @@ namespace Quatevia.StandIn
 		public static void Start(string _user, string _password, int _httpPort, int _relayPort, string _inbox)
 		{
 			Directory.CreateDirectory(_inbox);
-			HttpListener site = new HttpListener();
-			site.Prefixes.Add("http://127.0.0.1:" + _httpPort + "/");
+			TcpListener site = new TcpListener(IPAddress.Loopback, _httpPort);
 			site.Start();
 			TcpListener relay = new TcpListener(IPAddress.Loopback, _relayPort);
 			relay.Start();
@@ -38,8 +40,8 @@ namespace Quatevia.StandIn
 			{
 				while (true)
 				{
-					HttpListenerContext context = site.GetContext();
-					Run(delegate { ServeSite(context, _user, _password, _inbox); });
+					TcpClient client = site.AcceptTcpClient();
+					Run(delegate { ServeSite(client, _user, _password, _inbox); });
 				}
 			});
 			Run(delegate
@@ -71,41 +73,76 @@ namespace Quatevia.StandIn
 			return null;
 		}
 
-		private static void ServeSite(HttpListenerContext _context, string _user, string _password, string _inbox)
+		/// <summary>
+		/// One HTTP request a connection. The target may be a path or a whole URL, as an upstream
+		/// of a proxy gets it.
+		/// </summary>
+		private static void ServeSite(TcpClient _client, string _user, string _password, string _inbox)
 		{
-			HttpListenerRequest request = _context.Request;
-			byte[] content;
-			using (MemoryStream body = new MemoryStream())
+			using (_client)
 			{
-				request.InputStream.CopyTo(body);
-				content = body.ToArray();
+				Stream stream = _client.GetStream();
+				Uri target = new Uri(new Uri("http://127.0.0.1/"), ReadLine(stream).Split(' ')[1]);
+				string authorization = null;
+				int length = 0;
+				bool expectContinue = false;
+				for (string line = ReadLine(stream); line != string.Empty; line = ReadLine(stream))
+				{
+					string[] header = line.Split(new char[] { ':' }, 2);
+					if (header[0].Trim().Equals("Authorization", StringComparison.OrdinalIgnoreCase))
+						authorization = header[1].Trim();
+					else if (header[0].Trim().Equals("Content-Length", StringComparison.OrdinalIgnoreCase))
+						length = int.Parse(header[1]);
+					else if (header[0].Trim().Equals("Expect", StringComparison.OrdinalIgnoreCase))
+						expectContinue = true;
+				}
+				if (expectContinue)
+					stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"), 0, 25);
+				byte[] content = new BinaryReader(stream).ReadBytes(length);
+				string action = null, name = null;
+				foreach (string parameter in target.Query.TrimStart('?').Split('&'))
+				{
+					string[] pair = parameter.Split(new char[] { '=' }, 2);
+					if (pair[0] == "action")
+						action = Uri.UnescapeDataString(pair[1]);
+					else if (pair[0] == "name")
+						name = Uri.UnescapeDataString(pair[1]);
+				}
+
+				string reason = null;
+				string status = "200 OK";
+				if (authorization != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(_user + ":" + _password)))
+				{
+					status = "401 Unauthorized";
+					reason = LoginRefused;
+				}
+				else if (action == "comments")
+					Console.WriteLine("Comments: {0}", Encoding.UTF8.GetString(content));
+				else if (action == "file")
+				{
+					reason = Store(_inbox, name, content);
+					status = reason == null ? status : "400 Bad Request";
+				}
+				else if (action != "test")
+				{
+					status = "400 Bad Request";
+					reason = "Action inconnue.";
+				}
+				byte[] answer = Encoding.UTF8.GetBytes(reason ?? "OK");
+				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 " + status + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: "
+					+ answer.Length + "\r\nConnection: close\r\n\r\n");
+				stream.Write(head, 0, head.Length);
+				stream.Write(answer, 0, answer.Length);
 			}
-			string reason = null;
-			int status = 200;
-			string expected = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(_user + ":" + _password));
-			if (request.Headers["Authorization"] != expected)
-			{
-				status = 401;
-				reason = LoginRefused;
-			}
-			else if (request.QueryString["action"] == "comments")
-				Console.WriteLine("Comments: {0}", Encoding.UTF8.GetString(content));
-			else if (request.QueryString["action"] == "file")
-			{
-				reason = Store(_inbox, request.QueryString["name"], content);
-				status = reason == null ? 200 : 400;
-			}
-			else if (request.QueryString["action"] != "test")
-			{
-				status = 400;
-				reason = "Action inconnue.";
-			}
-			byte[] answer = Encoding.UTF8.GetBytes(reason ?? "OK");
-			_context.Response.StatusCode = status;
-			_context.Response.ContentType = "text/plain; charset=utf-8";
-			_context.Response.ContentLength64 = answer.Length;
-			_context.Response.OutputStream.Write(answer, 0, answer.Length);
-			_context.Response.Close();
+		}
+
+		private static string ReadLine(Stream _stream)
+		{
+			StringBuilder line = new StringBuilder();
+			for (int c = _stream.ReadByte(); c != '\n' && c != -1; c = _stream.ReadByte())
+				if (c != '\r')
+					line.Append((char)c);
+			return line.ToString();
 		}
 
 		private static void ServeRelay(TcpClient _client, string _user, string _password, string _inbox)
