@@ -8,7 +8,7 @@ namespace Quatevia.Windows.Forms
 {
 	public static class SpeechBalloon
 	{
-		public const int TipDuration = 5000;
+		private const int TipDuration = 5000;
 
 		public static void MessageInfo(string _title, string _message)
 		{

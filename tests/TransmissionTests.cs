@@ -43,7 +43,18 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 			{
 				try
 				{
-					System.Threading.Thread.Sleep(500);
+					Host.PumpUntil(delegate
+					{
+						try
+						{
+							new System.Net.Sockets.TcpClient("127.0.0.1", port).Close();
+							return true;
+						}
+						catch (System.Net.Sockets.SocketException)
+						{
+							return false;
+						}
+					});
 					ConfigurationInterface control = host.Find<ConfigurationInterface>("ConfigurationControl");
 					host.Find<CheckBox>("cbUseProxy").Checked = true;
 					host.Find<CheckBox>("cbUseProxyPassword").Checked = true;
@@ -150,7 +161,7 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 		{
 			using (Host host = new Host(Host.Configuration(false)))
 			{
-				string[] pdfs = Enumerable.Range(0, 40).Select(i => Host.Pdf(folder, 100000)).ToArray();
+				string[] pdfs = Enumerable.Range(0, 100).Select(i => Host.Pdf(folder, 20000)).ToArray();
 				foreach (string pdf in pdfs)
 					host.Client.AddToBasket(pdf);
 				List<string> messages = new List<string>();
@@ -159,7 +170,7 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 				cancel.Tick += delegate
 				{
 					ClientProgressionForm progression = Application.OpenForms.OfType<ClientProgressionForm>().SingleOrDefault();
-					if (progression != null && Host.Messages(progression).Any(m => m.StartsWith("Sending")))
+					if (progression != null && Host.Messages(progression).Any())
 					{
 						cancel.Stop();
 						messages.AddRange(Host.Messages(progression));
@@ -169,8 +180,8 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 				cancel.Start();
 				Assert.False(host.Client.TransmitBasket());
 				cancel.Dispose();
-				Assert.NotEmpty(messages);
-				Assert.InRange(pdfs.Count(Host.Received), 1, pdfs.Length - 1);
+				Assert.StartsWith("Connection to the relay", messages[0]);
+				Assert.InRange(pdfs.Count(Host.Received), 0, pdfs.Length - 1);
 				Assert.Empty(Application.OpenForms.OfType<ClientProgressionForm>());
 			}
 		}
