@@ -32,24 +32,23 @@ namespace Quatevia.StandIn
 		public static void Start(string _user, string _password, int _httpPort, int _relayPort, string _inbox)
 		{
 			Directory.CreateDirectory(_inbox);
-			TcpListener site = new TcpListener(IPAddress.Loopback, _httpPort);
-			site.Start();
-			TcpListener relay = new TcpListener(IPAddress.Loopback, _relayPort);
-			relay.Start();
+			Listen(_httpPort, delegate(TcpClient _client) { ServeSite(_client, _user, _password, _inbox); });
+			Listen(_relayPort, delegate(TcpClient _client) { ServeRelay(_client, _user, _password, _inbox); });
+		}
+
+		/// <summary>
+		/// Serves each connection made on the port on a thread of its own
+		/// </summary>
+		private static void Listen(int _port, Action<TcpClient> _serve)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, _port);
+			listener.Start();
 			Run(delegate
 			{
 				while (true)
 				{
-					TcpClient client = site.AcceptTcpClient();
-					Run(delegate { ServeSite(client, _user, _password, _inbox); });
-				}
-			});
-			Run(delegate
-			{
-				while (true)
-				{
-					TcpClient client = relay.AcceptTcpClient();
-					Run(delegate { ServeRelay(client, _user, _password, _inbox); });
+					TcpClient client = listener.AcceptTcpClient();
+					Run(delegate { _serve(client); });
 				}
 			});
 		}
