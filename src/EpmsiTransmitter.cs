@@ -28,16 +28,12 @@ namespace Quatevia.ePOP3
 		#region Methods
 		public override void TestURL()
 		{
-			string reason = Request("test", null, null);
-			if (reason != null)
-				throw new BasketException(reason);
+			CheckAccepted(Request("test", null, null));
 		}
 
 		public override void SendComments(string _comments)
 		{
-			string reason = Request("comments", null, Encoding.UTF8.GetBytes(_comments));
-			if (reason != null)
-				throw new BasketException(reason);
+			CheckAccepted(Request("comments", null, Encoding.UTF8.GetBytes(_comments)));
 		}
 
 		public override string SendFile(string _fileName, byte[] _content)

@@ -45,18 +45,14 @@ namespace Quatevia.ePOP3
 		public override void TestURL()
 		{
 			writer.Write("TEST");
-			string reason = Answer();
-			if (reason != null)
-				throw new BasketException(reason);
+			CheckAccepted(Answer());
 		}
 
 		public override void SendComments(string _comments)
 		{
 			writer.Write("COMMENTS");
 			writer.Write(_comments);
-			string reason = Answer();
-			if (reason != null)
-				throw new BasketException(reason);
+			CheckAccepted(Answer());
 		}
 
 		public override string SendFile(string _fileName, byte[] _content)

@@ -18,6 +18,15 @@ namespace Quatevia.Network
 		public abstract string SendFile(string _fileName, byte[] _content);
 
 		/// <summary>
+		/// Throws the server's reason when it gave one, that is when it refused the request
+		/// </summary>
+		protected static void CheckAccepted(string _reason)
+		{
+			if (_reason != null)
+				throw new BasketException(_reason);
+		}
+
+		/// <summary>
 		/// Closes what the route holds open; nothing by default
 		/// </summary>
 		public virtual void Close()
