@@ -196,8 +196,8 @@ namespace Quatevia.ePOP3.Interface.Client
 			this.configuration.EpopServerPort = int.TryParse (this.edPort.Text, out l) ? l : 0;
 			this.configuration.UseProxy = this.cbUseProxy.Checked;
 			this.configuration.ProxyHost = this.edProxyHostName.Text;
-			// With the proxy unticked the stored proxy port is 0 and the box text is ignored.
-			this.configuration.ProxyPort =  this.cbUseProxy.Checked ? int.Parse (this.edProxyPort.Text) : 0;
+			// With the proxy unticked, or an empty or unparsable box, the stored proxy port is 0.
+			this.configuration.ProxyPort =  this.cbUseProxy.Checked && int.TryParse (this.edProxyPort.Text, out l) ? l : 0;
 			this.configuration.UseProxyAutentification = this.cbUseProxyPassword.Checked;
 			this.configuration.ProxyUser = this.edProxyUserName.Text;
 			this.configuration.ProxyPassword = this.edProxyPassword.Text;
@@ -435,7 +435,7 @@ namespace Quatevia.ePOP3.Interface.Client
 			if (proxy != null && proxy.Address != null)
 			{
 				this.cbUseProxy.Checked = true;
-				this.edProxyHostName.Text = proxy.Address.ToString ();
+				this.edProxyHostName.Text = proxy.Address.Host;
 				this.edProxyPort.Text = proxy.Address.Port.ToString ();
 				this.cbUseProxyPassword.Checked = false;
 				if (proxy.Credentials != null)

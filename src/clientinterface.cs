@@ -539,10 +539,10 @@ namespace Quatevia.ePOP3.Interface.Client
 				if (ds != null)
 				{
 					DataTable dt = ds.Tables[0];
-					// The grid row index is used directly as an index into the table, and indexes
-					// outside the table return -1.
+					// The Id is read from the row bound to the current grid row, whatever the sort
+					// order, and indexes outside the table return -1.
 					if (dt != null && grBasket.CurrentRow != null && grBasket.CurrentRow.Index >= 0 && grBasket.CurrentRow.Index < dt.Rows.Count)
-						return int.Parse(dt.Rows[grBasket.CurrentRow.Index][Quatevia.Network.Basket.ColumnNameId].ToString());
+						return int.Parse(((DataRowView)grBasket.CurrentRow.DataBoundItem)[Quatevia.Network.Basket.ColumnNameId].ToString());
 				}
 
 				return -1;
@@ -667,10 +667,11 @@ namespace Quatevia.ePOP3.Interface.Client
 			}
 			finally
 			{
-				// The basket is disconnected and marked unmodified whatever the outcome, including
-				// a failed transfer.
+				// The basket is disconnected whatever the outcome, and marked unmodified only once
+				// it has all been sent.
 				basket.Disconnect();
-				basketModified = false;
+				if (successfull)
+					basketModified = false;
 				progressionForm.Close();
 				progressionForm = null;
 			}

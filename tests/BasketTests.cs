@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Quatevia.Network;
 using Xunit;
@@ -38,8 +39,11 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 				host.Client.AddToBasket(first);
 				host.Client.AddToBasket(second);
 				DataGridView grid = host.Find<DataGridView>("grBasket");
-				host.Client.RemoveFromBasket((int)grid.Rows[0].Cells[0].Value);
-				Assert.Equal(Path.GetFileNameWithoutExtension(second), grid.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
+				// Sorted by Id from the highest, the grid's first row is the second file
+				grid.Sort(grid.Columns[0], ListSortDirection.Descending);
+				grid.CurrentCell = grid.Rows[0].Cells[0];
+				host.Client.RemoveFromBasket((int)typeof(ClientInterface).GetProperty("SelectedBasketFileId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Client));
+				Assert.Equal(Path.GetFileNameWithoutExtension(first), grid.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
 				Assert.Throws<BasketException>(() => host.Client.RemoveFromBasket(99));
 			}
 		}

@@ -66,6 +66,14 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 				control.ConfigurationFromScreen(true);
 				Assert.True(control.Configuration.DirectConnect);
 				Assert.Equal(3128, control.Configuration.ProxyPort);
+
+				// In relay mode the hidden proxy port is not checked, and an empty one is kept as 0
+				host.Find<RadioButton>("rbUseEpopServer").Checked = true;
+				port.Text = "3358";
+				proxyPort.Text = "";
+				control.ConfigurationFromScreen(true);
+				Assert.False(control.Configuration.DirectConnect);
+				Assert.Equal(0, control.Configuration.ProxyPort);
 			}
 		}
 
@@ -103,7 +111,7 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 					System.Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:3128/");
 					import.PerformClick();
 					Assert.True(host.Find<CheckBox>("cbUseProxy").Checked);
-					Assert.Contains("127.0.0.1", host.Find<TextBox>("edProxyHostName").Text);
+					Assert.Equal("127.0.0.1", host.Find<TextBox>("edProxyHostName").Text);
 					Assert.Equal("3128", host.Find<TextBox>("edProxyPort").Text);
 				}
 				finally

@@ -183,6 +183,9 @@ namespace Quatevia.ePOP3.Interface.Client.Tests
 				Assert.StartsWith("Connection to the relay", messages[0]);
 				Assert.InRange(pdfs.Count(Host.Received), 0, pdfs.Length - 1);
 				Assert.Empty(Application.OpenForms.OfType<ClientProgressionForm>());
+				// The basket was not all sent, so closing asks first
+				host.Form.Close();
+				Host.PumpUntil(() => host.Dialogs.Count > 0);
 			}
 		}
 
