@@ -161,7 +161,7 @@ namespace Quatevia.ePOP3.Interface.Client
         private Quatevia.Network.NetworkEventLog CreateEventLog()
         {
             // Logs go under the user's roaming application data folder, in a logFiles subfolder.
-            string RootPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\atih"; ;
+            string RootPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\atih";
             string logPath = RootPath + @"\logFiles";
 
             DateTime dn = DateTime.Now;
