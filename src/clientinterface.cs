@@ -164,25 +164,25 @@ namespace Quatevia.ePOP3.Interface.Client
             string RootPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\atih";
             string logPath = RootPath + @"\logFiles";
 
-            DateTime dn = DateTime.Now;
+            DateTime now = DateTime.Now;
 
             StringBuilder sb = new StringBuilder();
             sb.Append(logPath);
             sb.Append(@"\log_");
             sb.Append(@"_");
-            sb.Append(dn.Year.ToString());
+            sb.Append(now.Year.ToString());
             sb.Append("_");
             // Padding gives every part of the time two digits, so month 3 becomes "03", and names
             // sort in time order; the result follows the pattern log__YYYY_MM_DD_hh_mm_ss.log.
-            sb.Append(dn.Month.ToString().PadLeft(2, '0'));
+            sb.Append(now.Month.ToString().PadLeft(2, '0'));
             sb.Append("_");
-            sb.Append(dn.Day.ToString().PadLeft(2, '0'));
+            sb.Append(now.Day.ToString().PadLeft(2, '0'));
             sb.Append(@"_");
-            sb.Append(dn.Hour.ToString().PadLeft(2, '0'));
+            sb.Append(now.Hour.ToString().PadLeft(2, '0'));
             sb.Append("_");
-            sb.Append(dn.Minute.ToString().PadLeft(2, '0'));
+            sb.Append(now.Minute.ToString().PadLeft(2, '0'));
             sb.Append("_");
-            sb.Append(dn.Second.ToString().PadLeft(2, '0'));
+            sb.Append(now.Second.ToString().PadLeft(2, '0'));
             sb.Append(".log");
 
             string logFile = sb.ToString();
@@ -199,7 +199,7 @@ namespace Quatevia.ePOP3.Interface.Client
                     // The cutoff is seven days before the time used in the new file name; a file
                     // last written eight days earlier is deleted, one written six days earlier is
                     // kept.
-                    if (fi.LastWriteTime < dn.AddDays(-7.0))
+                    if (fi.LastWriteTime < now.AddDays(-7.0))
                     {
                         try
                         {
