@@ -169,12 +169,12 @@ namespace Quatevia.ePOP3.Interface.Client
 				if (! IPAddress.TryParse (this.edIPAdress.Text.Trim (), out addr))
 					throw new InputControlException (Branchements.EpopInterface.ephConfigurationAdresseEpopDoitEtreDuType, this.edIPAdress);
 			}
-			int l;
+			int port;
 			// 2^16 entre 0 et 65535
 			int max = (int) Math.Pow (2, 16);
 			if (this.rbUseEpopServer.Checked)
 			{
-				if ((! int.TryParse (this.edPort.Text, out l)) || l <= 0 || l >= max)
+				if ((! int.TryParse (this.edPort.Text, out port)) || port <= 0 || port >= max)
 					throw new InputControlException (Branchements.EpopInterface.ephConfigurationPortEpopDoitEtreCompris + max.ToString (), this.edPort);
 			}
 			
@@ -185,7 +185,7 @@ namespace Quatevia.ePOP3.Interface.Client
 				// Vérifie les données du proxy
 				if (this.edProxyHostName.Text.Trim ().Equals (string.Empty))
 					throw new InputControlException (Branchements.EpopInterface.ephConfigurationAdresseConnexionNonSpecifiee, this.edProxyHostName);
-				if ((! int.TryParse (this.edProxyPort.Text, out l)) || l <= 0 || l >= max)
+				if ((! int.TryParse (this.edProxyPort.Text, out port)) || port <= 0 || port >= max)
 					throw new InputControlException (Branchements.EpopInterface.ephConfigurationPortConnexionNonSpecifieOuIncorrect + max.ToString (), this.edProxyPort);
 			}
 
@@ -193,11 +193,11 @@ namespace Quatevia.ePOP3.Interface.Client
 			// Every field is copied whatever the mode, so values in the hidden panel are kept for
 			// next time.
 			this.configuration.EpopServerIP = this.edIPAdress.Text;
-			this.configuration.EpopServerPort = int.TryParse (this.edPort.Text, out l) ? l : 0;
+			this.configuration.EpopServerPort = int.TryParse (this.edPort.Text, out port) ? port : 0;
 			this.configuration.UseProxy = this.cbUseProxy.Checked;
 			this.configuration.ProxyHost = this.edProxyHostName.Text;
 			// With the proxy unticked, or an empty or unparsable box, the stored proxy port is 0.
-			this.configuration.ProxyPort =  this.cbUseProxy.Checked && int.TryParse (this.edProxyPort.Text, out l) ? l : 0;
+			this.configuration.ProxyPort =  this.cbUseProxy.Checked && int.TryParse (this.edProxyPort.Text, out port) ? port : 0;
 			this.configuration.UseProxyAutentification = this.cbUseProxyPassword.Checked;
 			this.configuration.ProxyUser = this.edProxyUserName.Text;
 			this.configuration.ProxyPassword = this.edProxyPassword.Text;
