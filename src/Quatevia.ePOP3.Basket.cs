@@ -27,7 +27,7 @@ namespace Quatevia.ePOP3
 			WebProxy proxy = null;
 			if (_useProxy)
 			{
-				// The proxy import writes the whole address in the host box.
+				// A host typed as a whole address keeps only its host name.
 				proxy = new WebProxy(_proxyHost.Contains("://") ? new System.Uri(_proxyHost).Host : _proxyHost, _proxyPort);
 				if (_useProxyAuthentication)
 					proxy.Credentials = new NetworkCredential(_proxyUser, _proxyPassword);
